@@ -389,7 +389,7 @@ namespace ExcelCom
                 // Widths are in 1/256 of a character and are clamped to between 8 and 255
                 // characters, that is, between 2048 and 65280 units. For example, an auto size of
                 // 900 is raised to 2048, and an auto size of 70000 is cut to 65280.
-                int width = Math.Max(256 * 8, Math.Min(256 * 255, sheet.GetColumnWidth(i)));
+                int width = Math.Max(256 * 8, Math.Min(256 * 255, (int)sheet.GetColumnWidth(i)));
                 sheet.SetColumnWidth(i, width);
             }
         }
@@ -2181,7 +2181,7 @@ namespace ExcelCom
                                         // strings in the current culture.
                                         if (DateUtil.IsCellDateFormatted(row.GetCell(j)))
                                         {
-                                            dataRow[j] = row.GetCell(j).DateCellValue.ToShortDateString();
+                                            dataRow[j] = row.GetCell(j).DateCellValue.Value.ToShortDateString();
                                         }
                                         else
                                         {

@@ -58,4 +58,10 @@ namespace ExcelCom
             , string vecDataTableFilePath
             , string strFilePath);
     }
+
+    [Guid("75C9FBE4-A564-4268-AA9A-16BF60FFB726"),
+        InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface ExcelCom_Events
+    {
+    }
 }
