@@ -159,21 +159,26 @@ namespace ExcelCom.Tests
 
             excel.ExportToExcelJDC_(list, off, "0");
             excel.ExportToExcelJDC_(list, on, "1");
-            Assert.Equal(24, Read(off)[1].Length);
-            Assert.Equal(24, Read(off)[2].Length);
-            Assert.Equal(new[] { "33.0", "1010101" }, Read(on)[2].Skip(24));
+            string[][] without = Read(off), with = Read(on);
+            Assert.Equal(24, without[1].Length);
+            Assert.Equal(24, without[2].Length);
+            Assert.Equal(new[] { "33.0", "1010101" }, with[2].Skip(24));
 
             excel.ExportToExcelESC(list, off, "0");
             excel.ExportToExcelESC(list, on, "1");
-            Assert.Equal(30, Read(off)[1].Length);
-            Assert.Equal(30, Read(off)[2].Length);
-            Assert.Equal("1010101", Read(on)[2][30]);
+            without = Read(off);
+            with = Read(on);
+            Assert.Equal(30, without[1].Length);
+            Assert.Equal(30, without[2].Length);
+            Assert.Equal("1010101", with[2][30]);
 
             excel.ExportToExcelDZFP(list, off, "", "", "0", "0", "");
             excel.ExportToExcelDZFP(list, on, "", "", "0", "1", "");
-            Assert.Equal(new[] { "开票日期", "单据号", "商品名称" }, Read(off)[5].Skip(6).Take(3));
-            Assert.Equal(16, Read(off)[6].Length);
-            Assert.Equal(new[] { "33.0", "1010101" }, new[] { Read(on)[6][7], Read(on)[6][17] });
+            without = Read(off);
+            with = Read(on);
+            Assert.Equal(new[] { "开票日期", "单据号", "商品名称" }, without[5].Skip(6).Take(3));
+            Assert.Equal(16, without[6].Length);
+            Assert.Equal(new[] { "33.0", "1010101" }, new[] { with[6][7], with[6][17] });
         }
 
         [Fact]
