@@ -2106,7 +2106,7 @@ namespace ExcelCom
             ISheet sheet = null;
             DataTable data = new DataTable();
             int startRow = 0;
-            FileStream fs;
+            FileStream fs = null;
             bool IsFirstRowColumn = true;
             IWorkbook workbook = null;
             try
@@ -2164,7 +2164,9 @@ namespace ExcelCom
 
                         DataRow dataRow = data.NewRow();
                         bool flag_Row = true;
-                        for (int j = row.FirstCellNum; j < cellCount; ++j)
+                        // Cells are read under the header's columns; DataTable columns count from
+                        // zero, so a cell's index is its distance from the header's first cell.
+                        for (int j = firstRow.FirstCellNum; j < cellCount; ++j)
                         {
                             if (row.GetCell(j) != null) //同理，没有数据的单元格都默认是null  
                             {
@@ -2181,7 +2183,7 @@ namespace ExcelCom
                                         // strings in the current culture.
                                         if (DateUtil.IsCellDateFormatted(row.GetCell(j)))
                                         {
-                                            dataRow[j] = row.GetCell(j).DateCellValue.Value.ToShortDateString();
+                                            dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).DateCellValue.Value.ToShortDateString();
                                         }
                                         else
                                         {
@@ -2189,19 +2191,20 @@ namespace ExcelCom
                                             // Plain numbers pass through ChangeToDecimal, so
                                             // values shown in exponent form become ordinary
                                             // decimals rounded to four places.
-                                            dataRow[j] = ChangeToDecimal(strnum);
+                                            dataRow[j - firstRow.FirstCellNum] = ChangeToDecimal(strnum);
                                         }
                                         break;
                                     case CellType.Formula:
-                                        // A formula is read through its cached numeric result. A
-                                        // formula whose result is text throws here.
-                                        dataRow[j] = row.GetCell(j).NumericCellValue.ToString();
+                                        // A formula is read through its cached result: text as
+                                        // text, anything else as a number.
+                                        dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).CachedFormulaResultType == CellType.String
+                                            ? row.GetCell(j).StringCellValue : row.GetCell(j).NumericCellValue.ToString();
                                         break;
                                     case CellType.Boolean:
-                                        dataRow[j] = row.GetCell(j).BooleanCellValue.ToString();
+                                        dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).BooleanCellValue.ToString();
                                         break;
                                     default:
-                                        dataRow[j] = row.GetCell(j).StringCellValue.ToString();
+                                        dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).StringCellValue.ToString();
                                         break;
 
                                 }
@@ -2222,6 +2225,19 @@ namespace ExcelCom
             {
                 WriteErr("", e.Message);
                 return "";
+            }
+            finally
+            {
+                // The workbook and the file are released on every return, so a long-lived COM
+                // host keeps no handle on the file.
+                if (workbook != null)
+                {
+                    workbook.Close();
+                }
+                if (fs != null)
+                {
+                    fs.Close();
+                }
             }
         }
 

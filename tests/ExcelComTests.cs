@@ -106,15 +106,19 @@ namespace ExcelCom.Tests
             {
                 string path = Temp(wb is XSSFWorkbook ? "read.xlsx" : "read.xls");
                 ISheet sheet = wb.CreateSheet("s");
+                //表头从第二列起，第四列是结果为文字的公式
                 IRow head = sheet.CreateRow(0);
-                head.CreateCell(0).SetCellValue("名称");
-                head.CreateCell(1).SetCellValue("数量");
+                head.CreateCell(1).SetCellValue("名称");
+                head.CreateCell(2).SetCellValue("数量");
+                head.CreateCell(3).SetCellValue("说明");
                 IRow data = sheet.CreateRow(1);
-                data.CreateCell(0).SetCellValue("笔");
-                data.CreateCell(1).SetCellValue(2.5);
+                data.CreateCell(1).SetCellValue("笔");
+                data.CreateCell(2).SetCellValue(2.5);
+                data.CreateCell(3).SetCellFormula("B2&\"支\"");
+                wb.GetCreationHelper().CreateFormulaEvaluator().EvaluateAll();
                 using (FileStream fs = File.Create(path)) wb.Write(fs);
 
-                Assert.Equal("[{\"名称\":\"笔\",\"数量\":\"2.5\"}]", excel.ReadExcel(path));
+                Assert.Equal("[{\"名称\":\"笔\",\"数量\":\"2.5\",\"说明\":\"笔支\"}]", excel.ReadExcel(path));
             }
         }
 
@@ -243,6 +247,8 @@ namespace ExcelCom.Tests
             string csv = Temp("read.csv");
             File.WriteAllText(csv, "a,b");
             Assert.Null(excel.ReadExcel(csv));
+            //返回 null 后文件已关闭，可独占打开
+            using (new FileStream(csv, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 
             XSSFWorkbook wb = new XSSFWorkbook();
             ISheet sheet = wb.CreateSheet("s");
