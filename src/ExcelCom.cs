@@ -51,6 +51,7 @@ namespace ExcelCom
                 // earlier rows are not revisited.
                 SXSSFWorkbook workbook = new SXSSFWorkbook();
                 SXSSFSheet sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 ///创建样式
                 XSSFCellStyle cellStyle = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -379,9 +380,9 @@ namespace ExcelCom
         /// </summary>
         public void AutoWidth(int maxColumn, ref SXSSFSheet sheet)
         {
-            // SXSSF can only auto-size columns it has tracked. Tracking is switched on here, after
-            // the rows were written, so the sizing below measures only the rows still held in
-            // memory and not those already flushed to disk.
+            // SXSSF can only auto-size columns it has tracked. Each export switches tracking on
+            // right after creating the sheet, so rows already flushed to disk were measured too;
+            // switching it on again here changes nothing.
             sheet.TrackAllColumnsForAutoSizing();
             for (int i = 0; i < maxColumn; i++)
             {
@@ -411,6 +412,7 @@ namespace ExcelCom
                 SXSSFSheet sheet = null;
 
                 sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 ///创建样式
                 XSSFCellStyle cellStyle = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -771,6 +773,7 @@ namespace ExcelCom
                 SXSSFSheet sheet = null;
 
                 sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 ///创建样式
                 XSSFCellStyle cellStyle = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -1219,6 +1222,7 @@ namespace ExcelCom
                 SXSSFSheet sheet = null;
 
                 sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 ///创建样式
                 XSSFCellStyle cellStyle = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -1629,6 +1633,7 @@ namespace ExcelCom
                 SXSSFSheet sheet = null;
 
                 sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 ///创建样式
                 XSSFCellStyle cellStyle = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -2260,6 +2265,7 @@ namespace ExcelCom
                 SXSSFWorkbook workbook = new SXSSFWorkbook();
                 SXSSFSheet sheet = null;
                 sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 ///创建样式
                 XSSFCellStyle cellStyle = (XSSFCellStyle)workbook.CreateCellStyle();
@@ -2542,6 +2548,7 @@ namespace ExcelCom
                 SXSSFWorkbook workbook = new SXSSFWorkbook();     //工作簿
                 SXSSFSheet sheet = null;             //页
                 sheet = (SXSSFSheet)workbook.CreateSheet("sheet1");
+                sheet.TrackAllColumnsForAutoSizing();   //写行之前开始跟踪列宽
 
                 //xssf单元格样式
                 //创建标题样式1
