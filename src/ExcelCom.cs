@@ -986,6 +986,7 @@ namespace ExcelCom
                                 int iTotalRowNoAmount = 0;
                                 int iTotalRowNoTax = 0;
                                 int curColBK = 0;
+                                int iGoodsCount = 0;   //已写出的商品行数
 
                                 // An empty list replaces null so the loop below simply writes
                                 // nothing.
@@ -1090,6 +1091,7 @@ namespace ExcelCom
                                             cellData.SetCellValue(new XSSFRichTextString(g.m_sSpbm));
                                         }
 
+                                        iGoodsCount++;
                                         // After each item a fresh row is opened and its
                                         // invoice-level columns are filled with empty cells. The
                                         // next item, or the subtotal, is written into this row.
@@ -1106,10 +1108,9 @@ namespace ExcelCom
                                     }
                                 }
 
-                                // A subtotal is written only when mGoodsList has more than one
-                                // entry. This count is taken even when the items came from
-                                // mQDList.
-                                if (fp.mGoodsList != null && fp.mGoodsList.Count > 1)
+                                // A subtotal is written only when more than one item row was
+                                // written, from whichever list strQdbz chose.
+                                if (iGoodsCount > 1)
                                 {
                                     cellData = (SXSSFCell)row.CreateCell(curColBK);
                                     cellData.CellStyle = cellStyleContent;
@@ -1137,11 +1138,11 @@ namespace ExcelCom
                                     cellData.CellStyle = cellStyleContent;
                                     cellData.SetCellValue(new XSSFRichTextString(totalDetailTax.ToString("F2")));
                                 }
-                                else
+                                else if (iGoodsCount == 1)
                                 {
-                                    // With no subtotal, the spare row opened after the last item
-                                    // is given back. The next invoice then recreates that same row
-                                    // index and writes over it.
+                                    // With a single item, the spare row opened after it is given
+                                    // back. The next invoice then recreates that same row index
+                                    // and writes over it. With no item row there is no spare row.
                                     curRowNo--;
 
                                 }
@@ -1416,6 +1417,7 @@ namespace ExcelCom
                                 int iTotalRowNoAmount = 0;
                                 int iTotalRowNoTax = 0;
                                 int curColBK = 0;
+                                int iGoodsCount = 0;   //已写出的商品行数
 
                                 if (qddetail == null)
                                 {
@@ -1509,6 +1511,7 @@ namespace ExcelCom
                                             cellData.SetCellValue(new XSSFRichTextString(g.m_sSpbm));
                                         }
 
+                                        iGoodsCount++;
                                         // Opens the continuation row that the next item or the
                                         // subtotal fills.
                                         curRowNo++;
@@ -1525,9 +1528,9 @@ namespace ExcelCom
                                 }
 
 
-                                // The subtotal depends on mGoodsList having at least two entries,
-                                // whichever list supplied the rows.
-                                if (fp.mGoodsList != null && fp.mGoodsList.Count > 1)
+                                // The subtotal depends on at least two item rows having been
+                                // written, whichever list supplied them.
+                                if (iGoodsCount > 1)
                                 {
 
                                     cellData = (SXSSFCell)row.CreateCell(curColBK);
@@ -1556,10 +1559,10 @@ namespace ExcelCom
 
 
                                 }
-                                else
+                                else if (iGoodsCount == 1)
                                 {
-                                    // Returns the unused row after a single-item or empty invoice,
-                                    // so the next invoice overwrites it.
+                                    // Returns the unused row after a single-item invoice, so the
+                                    // next invoice overwrites it.
                                     curRowNo--;
 
                                 }
@@ -1928,6 +1931,7 @@ namespace ExcelCom
                             int iTotalRowNoAmount = 0;
                             int iTotalRowNoTax = 0;
                             int curColBK = 0;
+                            int iGoodsCount = 0;   //已写出的商品行数
 
                             if (qddetail == null) { qddetail = new List<GoodsInfo>(); }
                             foreach (GoodsInfo g in qddetail)
@@ -2021,6 +2025,7 @@ namespace ExcelCom
                                         cell.SetCellValue(new XSSFRichTextString(g.m_sSpbm));
                                     }
 
+                                    iGoodsCount++;
                                     // Opens the row below, filled with empty invoice-level cells,
                                     // for the next item or for the subtotal.
                                     curRowNo++;
@@ -2035,9 +2040,9 @@ namespace ExcelCom
                                 }
                             }
 
-                            // The subtotal needs more than one entry in mGoodsList, even when
-                            // mQDList supplied the rows.
-                            if (fp.mGoodsList != null && fp.mGoodsList.Count > 1)
+                            // The subtotal needs more than one item row written from the list
+                            // that strQdbz chose.
+                            if (iGoodsCount > 1)
                             {
                                 cell = (SXSSFCell)row.CreateCell(curColBK);
                                 cell.CellStyle = contentstyle;
@@ -2065,7 +2070,7 @@ namespace ExcelCom
 
 
                             }
-                            else
+                            else if (iGoodsCount == 1)
                             {
                                 // The spare row after a single-item invoice is released, so the
                                 // next invoice starts on it.

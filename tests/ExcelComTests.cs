@@ -208,13 +208,23 @@ namespace ExcelCom.Tests
         {
             Invoice fp = Fp("1", "300", "39", G("详见销货清单", "300", "39"));
             fp.mQDList = new[] { G("桌", "200", "26"), G("原价合计", "330", "42.9"), G("椅", "100", "13"), G("折扣额合计", "-30", "-3.9") }.ToList();
-            string list = List("qd.txt", fp), xlsx = Temp("qd.xlsx");
+            //后两张没有清单：不写商品行，也不被下一张覆盖
+            string list = List("qd.txt", fp, Fp("3", "10", "1.3", G("墨", "10", "1.3")), Fp("2", "300", "39", G("桌", "200", "26"), G("椅", "100", "13")));
+            string xlsx = Temp("qd.xlsx"), roll = Temp("qd_js.xlsx"), sections = Temp("qd_s.xlsx");
 
             excel.ExportToExcelDZFP(list, xlsx, "", "", "1", "1", "");
-            Assert.Equal(new[] { "桌", "椅" }, Column(Read(xlsx).Skip(6), 9).Where(t => t != ""));
+            excel.ExportToExcelJSFP(list, roll, "", "", "1", "1", "");
+            excel.ExportToExcel_(list, sections, "", "", "1", "1", "", "s");
+            foreach (string[][] rows in new[] { xlsx, roll, sections }.Select(Read))
+            {
+                Assert.Equal(new[] { "桌", "椅", "小计" }, Column(rows.Skip(6), 9).Where(t => t != ""));
+                Assert.Equal(new[] { "300.00", "39.00" }, new[] { rows[8][14], rows[8][16] });
+                Assert.Equal(new[] { "044001900111", "00000003" }, rows[9].Take(2));
+                Assert.Equal(new[] { "044001900111", "00000002" }, rows[10].Take(2));
+            }
 
             excel.ExportToExcelDZFP(list, xlsx, "", "", "0", "1", "");
-            Assert.Equal(new[] { "详见销货清单" }, Column(Read(xlsx).Skip(6), 9).Where(t => t != ""));
+            Assert.Equal(new[] { "详见销货清单", "墨", "桌", "椅", "小计" }, Column(Read(xlsx).Skip(6), 9).Where(t => t != ""));
         }
 
         [Fact]
