@@ -381,9 +381,7 @@ namespace ExcelCom
         public void AutoWidth(int maxColumn, ref SXSSFSheet sheet)
         {
             // SXSSF can only auto-size columns it has tracked. Each export switches tracking on
-            // right after creating the sheet, so rows already flushed to disk were measured too;
-            // switching it on again here changes nothing.
-            sheet.TrackAllColumnsForAutoSizing();
+            // right after creating the sheet, so rows already flushed to disk were measured too.
             for (int i = 0; i < maxColumn; i++)
             {
                 sheet.AutoSizeColumn(i);
@@ -2144,6 +2142,7 @@ namespace ExcelCom
                     // LastCellNum is one past the last cell index, so it can serve directly as the
                     // loop bound.
                     int cellCount = firstRow.LastCellNum; //一行最后一个cell的编号 即总的列数  
+                    int firstCol = firstRow.FirstCellNum; //表头第一个cell的编号，对应第0列
 
                     if (IsFirstRowColumn)
                     {
@@ -2176,7 +2175,7 @@ namespace ExcelCom
                         bool flag_Row = true;
                         // Cells are read under the header's columns; DataTable columns count from
                         // zero, so a cell's index is its distance from the header's first cell.
-                        for (int j = firstRow.FirstCellNum; j < cellCount; ++j)
+                        for (int j = firstCol; j < cellCount; ++j)
                         {
                             if (row.GetCell(j) != null) //同理，没有数据的单元格都默认是null  
                             {
@@ -2193,7 +2192,7 @@ namespace ExcelCom
                                         // strings in the current culture.
                                         if (DateUtil.IsCellDateFormatted(row.GetCell(j)))
                                         {
-                                            dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).DateCellValue.Value.ToShortDateString();
+                                            dataRow[j - firstCol] = row.GetCell(j).DateCellValue.Value.ToShortDateString();
                                         }
                                         else
                                         {
@@ -2201,20 +2200,20 @@ namespace ExcelCom
                                             // Plain numbers pass through ChangeToDecimal, so
                                             // values shown in exponent form become ordinary
                                             // decimals rounded to four places.
-                                            dataRow[j - firstRow.FirstCellNum] = ChangeToDecimal(strnum);
+                                            dataRow[j - firstCol] = ChangeToDecimal(strnum);
                                         }
                                         break;
                                     case CellType.Formula:
                                         // A formula is read through its cached result: text as
                                         // text, anything else as a number.
-                                        dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).CachedFormulaResultType == CellType.String
+                                        dataRow[j - firstCol] = row.GetCell(j).CachedFormulaResultType == CellType.String
                                             ? row.GetCell(j).StringCellValue : row.GetCell(j).NumericCellValue.ToString();
                                         break;
                                     case CellType.Boolean:
-                                        dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).BooleanCellValue.ToString();
+                                        dataRow[j - firstCol] = row.GetCell(j).BooleanCellValue.ToString();
                                         break;
                                     default:
-                                        dataRow[j - firstRow.FirstCellNum] = row.GetCell(j).StringCellValue.ToString();
+                                        dataRow[j - firstCol] = row.GetCell(j).StringCellValue.ToString();
                                         break;
 
                                 }
