@@ -2251,7 +2251,7 @@ namespace ExcelCom
         }
 
         /// <summary>
-        /// export Excel feature2.2
+        /// export Excel
         /// strTitle:标题
         /// strRow1 strRow2 strRow3 strRow4 strRow5 strRow6:企业信息
         /// mapHeadJson：纳税人信息key value对（Json格式）
@@ -2529,7 +2529,7 @@ namespace ExcelCom
         }
 
         /// <summary>
-        /// export Excel feature2.2
+        /// export Excel
         /// strTitle:标题
         /// strRow1 strRow2 strRow3 strRow4 strRow5 strRow6:企业信息
         /// vecDataTableFilePath:DataTable数据表按行序列化后 将序列化文本存储到文件内，含文件路径
