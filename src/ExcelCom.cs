@@ -213,12 +213,12 @@ namespace ExcelCom
                             cellData.CellStyle = cellStyleContent;
                             cellData.SetCellValue(new XSSFRichTextString(fp.m_sXsbm));
 
-                            String fphm2 = "";
+                            String gfsh = "";
                             // A null or empty buyer tax number is written as an empty string.
-                            if (string.IsNullOrEmpty(fp.GFSH)) { fphm2 = ""; } else { fphm2 = fp.GFSH; }
+                            if (string.IsNullOrEmpty(fp.GFSH)) { gfsh = ""; } else { gfsh = fp.GFSH; }
                             cellData = (SXSSFCell)row.CreateCell(colNo++);
                             cellData.CellStyle = cellStyleContent;
-                            cellData.SetCellValue(new XSSFRichTextString(fphm2));
+                            cellData.SetCellValue(new XSSFRichTextString(gfsh));
 
                             cellData = (SXSSFCell)row.CreateCell(colNo++);
                             cellData.CellStyle = cellStyleContent;
@@ -897,7 +897,7 @@ namespace ExcelCom
 
                 // Counts every non-blank line, including lines that deserialize to null, and
                 // supplies the invoice count in the closing summary.
-                int m_Index = 0;
+                int iFpCount = 0;
 
 
                 StreamReader reader = new StreamReader(strlistFpsFileName, System.Text.Encoding.Default);
@@ -911,7 +911,7 @@ namespace ExcelCom
                             continue;
                         }
 
-                        m_Index += 1;
+                        iFpCount += 1;
 
                         byte[] bytes = Convert.FromBase64String(content);
                         string strInvoice = System.Text.Encoding.GetEncoding("gb2312").GetString(bytes);
@@ -981,8 +981,8 @@ namespace ExcelCom
                                 decimal totalDetailAmount = 0;
                                 decimal totalDetailTax = 0;
 
-                                int iTotalRowNoAmount = 0;
-                                int iTotalRowNoTax = 0;
+                                int iTotalColNoAmount = 0;
+                                int iTotalColNoTax = 0;
                                 int curColBK = 0;
                                 int iGoodsCount = 0;   //已写出的商品行数
 
@@ -1037,7 +1037,7 @@ namespace ExcelCom
                                         cellData = (SXSSFCell)row.CreateCell(colNoTemp);
                                         // Remembers which column holds the amount, so the subtotal
                                         // amount lands in the same column.
-                                        iTotalRowNoAmount = colNoTemp;
+                                        iTotalColNoAmount = colNoTemp;
                                         colNoTemp++;
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(Convert.ToDecimal(g.m_sAmount).ToString("F2")));
@@ -1072,7 +1072,7 @@ namespace ExcelCom
                                         cellData = (SXSSFCell)row.CreateCell(colNoTemp);
                                         // Remembers which column holds the tax, so the subtotal
                                         // tax lands in the same column.
-                                        iTotalRowNoTax = colNoTemp;
+                                        iTotalColNoTax = colNoTemp;
                                         colNoTemp++;
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(Convert.ToDecimal(g.m_sTax).ToString("F2")));
@@ -1115,24 +1115,24 @@ namespace ExcelCom
                                     cellData.SetCellValue(new XSSFRichTextString(subTotalText));
                                     // The cells between the label and the amount are filled with
                                     // empty strings so the styled row has no gaps.
-                                    for (int i = curColBK + 1; i < iTotalRowNoAmount; i++)
+                                    for (int i = curColBK + 1; i < iTotalColNoAmount; i++)
                                     {
                                         cellData = (SXSSFCell)row.CreateCell(i);
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(""));
                                     }
 
-                                    cellData = (SXSSFCell)row.CreateCell(iTotalRowNoAmount);
+                                    cellData = (SXSSFCell)row.CreateCell(iTotalColNoAmount);
                                     cellData.CellStyle = cellStyleContent;
                                     cellData.SetCellValue(new XSSFRichTextString(totalDetailAmount.ToString("F2")));
-                                    for (int i = iTotalRowNoAmount + 1; i < iTotalRowNoTax; i++)
+                                    for (int i = iTotalColNoAmount + 1; i < iTotalColNoTax; i++)
                                     {
                                         cellData = (SXSSFCell)row.CreateCell(i);
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(""));
                                     }
 
-                                    cellData = (SXSSFCell)row.CreateCell(iTotalRowNoTax);
+                                    cellData = (SXSSFCell)row.CreateCell(iTotalColNoTax);
                                     cellData.CellStyle = cellStyleContent;
                                     cellData.SetCellValue(new XSSFRichTextString(totalDetailTax.ToString("F2")));
                                 }
@@ -1173,7 +1173,7 @@ namespace ExcelCom
                 cell.CellStyle = cellStyleOther;
                 // Example summary: 3 invoices, 1200.5 and 156.07 give count 3, amount 1200.50 and
                 // tax 156.07 in the totalText format.
-                cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, m_Index, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
+                cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, iFpCount, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
                 row.Height = 500;
                 // The summary merge is fixed to columns 0 to 15, which matches the 16-column
                 // layout exactly. With 18 columns, the last two columns fall outside it.
@@ -1336,7 +1336,7 @@ namespace ExcelCom
 
                 curRowNo++;
 
-                int m_Index = 0;
+                int iFpCount = 0;
 
                 StreamReader reader = new StreamReader(strlistFpsFileName, System.Text.Encoding.Default);
                 String content;
@@ -1349,7 +1349,7 @@ namespace ExcelCom
                             continue;
                         }
 
-                        m_Index += 1;
+                        iFpCount += 1;
 
                         byte[] bytes = Convert.FromBase64String(content);
                         string strInvoice = System.Text.Encoding.GetEncoding("gb2312").GetString(bytes);
@@ -1412,8 +1412,8 @@ namespace ExcelCom
                                 decimal totalDetailAmount = 0;
                                 decimal totalDetailTax = 0;
 
-                                int iTotalRowNoAmount = 0;
-                                int iTotalRowNoTax = 0;
+                                int iTotalColNoAmount = 0;
+                                int iTotalColNoTax = 0;
                                 int curColBK = 0;
                                 int iGoodsCount = 0;   //已写出的商品行数
 
@@ -1462,7 +1462,7 @@ namespace ExcelCom
                                         cellData.SetCellValue(new XSSFRichTextString(g.m_sPrice));
 
                                         cellData = (SXSSFCell)row.CreateCell(colNoTemp);
-                                        iTotalRowNoAmount = colNoTemp;
+                                        iTotalColNoAmount = colNoTemp;
                                         colNoTemp++;
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(Convert.ToDecimal(g.m_sAmount).ToString("F2")));
@@ -1492,7 +1492,7 @@ namespace ExcelCom
                                         cellData.SetCellValue(new XSSFRichTextString(slv));
 
                                         cellData = (SXSSFCell)row.CreateCell(colNoTemp);
-                                        iTotalRowNoTax = colNoTemp;
+                                        iTotalColNoTax = colNoTemp;
                                         colNoTemp++;
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(Convert.ToDecimal(g.m_sTax).ToString("F2")));
@@ -1534,24 +1534,24 @@ namespace ExcelCom
                                     cellData = (SXSSFCell)row.CreateCell(curColBK);
                                     cellData.CellStyle = cellStyleContent;
                                     cellData.SetCellValue(new XSSFRichTextString(subTotalText));
-                                    for (int i = curColBK + 1; i < iTotalRowNoAmount; i++)
+                                    for (int i = curColBK + 1; i < iTotalColNoAmount; i++)
                                     {
                                         cellData = (SXSSFCell)row.CreateCell(i);
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(""));
                                     }
 
-                                    cellData = (SXSSFCell)row.CreateCell(iTotalRowNoAmount);
+                                    cellData = (SXSSFCell)row.CreateCell(iTotalColNoAmount);
                                     cellData.CellStyle = cellStyleContent;
                                     cellData.SetCellValue(new XSSFRichTextString(totalDetailAmount.ToString("F2")));
-                                    for (int i = iTotalRowNoAmount + 1; i < iTotalRowNoTax; i++)
+                                    for (int i = iTotalColNoAmount + 1; i < iTotalColNoTax; i++)
                                     {
                                         cellData = (SXSSFCell)row.CreateCell(i);
                                         cellData.CellStyle = cellStyleContent;
                                         cellData.SetCellValue(new XSSFRichTextString(""));
                                     }
 
-                                    cellData = (SXSSFCell)row.CreateCell(iTotalRowNoTax);
+                                    cellData = (SXSSFCell)row.CreateCell(iTotalColNoTax);
                                     cellData.CellStyle = cellStyleContent;
                                     cellData.SetCellValue(new XSSFRichTextString(totalDetailTax.ToString("F2")));
 
@@ -1584,7 +1584,7 @@ namespace ExcelCom
 
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.CellStyle = cellStyleOther;
-                cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, m_Index, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
+                cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, iFpCount, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
                 row.Height = 500;
                 // The summary is merged over columns 0 to 15 whatever the column count.
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 15);
@@ -1815,12 +1815,12 @@ namespace ExcelCom
         /// Writes one section: a header row, the invoice and item rows, and a count and total line.
         /// It returns the next free row index. The layout and item rules are the same as the
         /// single-type exports. contentstyle is for data cells, otherstyle for the summary, and
-        /// blackStyle for the headers.
+        /// titleStyle for the headers.
         /// </summary>
         public int SetCellContent_(SXSSFSheet sheet,
                                         string strlistFpsFileName, int curRowNo, String[] colNames,
                                         String totalText, String subTotalText, XSSFCellStyle contentstyle,
-                                        XSSFCellStyle otherstyle, XSSFCellStyle blackStyle, string strQdbz, string isSPBMVersion
+                                        XSSFCellStyle otherstyle, XSSFCellStyle titleStyle, string strQdbz, string isSPBMVersion
             )
         {
 
@@ -1833,14 +1833,14 @@ namespace ExcelCom
             for (int k = 0; k < colNames.Length; k++)
             {
                 cellTemp = (SXSSFCell)row.CreateCell(k);
-                cellTemp.CellStyle = blackStyle;
+                cellTemp.CellStyle = titleStyle;
                 cellTemp.SetCellValue(new XSSFRichTextString(colNames[k]));
             }
             curRowNo++;
 
 
 
-            int m_Index = 0;
+            int iFpCount = 0;
 
 
 
@@ -1863,7 +1863,7 @@ namespace ExcelCom
                     fp = (Invoice)JsonConvert.DeserializeObject(strInvoice, typeof(Invoice));
                     // The count is taken before the null check, so a line that yields no invoice
                     // is still counted in the summary.
-                    m_Index = m_Index + 1;
+                    iFpCount = iFpCount + 1;
                     row = (SXSSFRow)sheet.CreateRow(curRowNo);
                     int colNo = 0;
                     if (fp != null)
@@ -1926,8 +1926,8 @@ namespace ExcelCom
                             decimal totalDetailAmount = 0;
                             decimal totalDetailTax = 0;
 
-                            int iTotalRowNoAmount = 0;
-                            int iTotalRowNoTax = 0;
+                            int iTotalColNoAmount = 0;
+                            int iTotalColNoTax = 0;
                             int curColBK = 0;
                             int iGoodsCount = 0;   //已写出的商品行数
 
@@ -1970,7 +1970,7 @@ namespace ExcelCom
                                     cell.SetCellValue(new XSSFRichTextString(g.m_sPrice));
 
                                     cell = (SXSSFCell)row.CreateCell(colNoTemp);
-                                    iTotalRowNoAmount = colNoTemp;
+                                    iTotalColNoAmount = colNoTemp;
                                     colNoTemp++;
                                     cell.CellStyle = contentstyle;
                                     cell.SetCellValue(new XSSFRichTextString(Convert.ToDecimal(g.m_sAmount).ToString("F2")));
@@ -2006,7 +2006,7 @@ namespace ExcelCom
                                     cell.SetCellValue(new XSSFRichTextString(slv));
 
                                     cell = (SXSSFCell)row.CreateCell(colNoTemp);
-                                    iTotalRowNoTax = colNoTemp;
+                                    iTotalColNoTax = colNoTemp;
                                     colNoTemp++;
                                     cell.CellStyle = contentstyle;
                                     cell.SetCellValue(new XSSFRichTextString(Convert.ToDecimal(g.m_sTax).ToString("F2")));
@@ -2045,24 +2045,24 @@ namespace ExcelCom
                                 cell = (SXSSFCell)row.CreateCell(curColBK);
                                 cell.CellStyle = contentstyle;
                                 cell.SetCellValue(new XSSFRichTextString(subTotalText));
-                                for (int i = curColBK + 1; i < iTotalRowNoAmount; i++)
+                                for (int i = curColBK + 1; i < iTotalColNoAmount; i++)
                                 {
                                     cell = (SXSSFCell)row.CreateCell(i);
                                     cell.CellStyle = contentstyle;
                                     cell.SetCellValue(new XSSFRichTextString(""));
                                 }
 
-                                cell = (SXSSFCell)row.CreateCell(iTotalRowNoAmount);
+                                cell = (SXSSFCell)row.CreateCell(iTotalColNoAmount);
                                 cell.CellStyle = contentstyle;
                                 cell.SetCellValue(new XSSFRichTextString(totalDetailAmount.ToString("F2")));
-                                for (int i = iTotalRowNoAmount + 1; i < iTotalRowNoTax; i++)
+                                for (int i = iTotalColNoAmount + 1; i < iTotalColNoTax; i++)
                                 {
                                     cell = (SXSSFCell)row.CreateCell(i);
                                     cell.CellStyle = contentstyle;
                                     cell.SetCellValue(new XSSFRichTextString(""));
                                 }
 
-                                cell = (SXSSFCell)row.CreateCell(iTotalRowNoTax);
+                                cell = (SXSSFCell)row.CreateCell(iTotalColNoTax);
                                 cell.CellStyle = contentstyle;
                                 cell.SetCellValue(new XSSFRichTextString(totalDetailTax.ToString("F2")));
 
@@ -2093,7 +2093,7 @@ namespace ExcelCom
             cell = (SXSSFCell)row.CreateCell(0);
 
             cell.CellStyle = otherstyle;
-            cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, m_Index, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
+            cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, iFpCount, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
             row.Height = 500;
             // The summary is merged over columns 0 to 15, a fixed range not tied to colNames.
             CellRangeAddress cra = new CellRangeAddress(curRowNo, curRowNo, 0, 15);
@@ -2172,7 +2172,7 @@ namespace ExcelCom
                         if (row == null) continue; //没有数据的行默认是null　　　　　　　  
 
                         DataRow dataRow = data.NewRow();
-                        bool flag_Row = true;
+                        bool isEmptyRow = true;
                         // Cells are read under the header's columns; DataTable columns count from
                         // zero, so a cell's index is its distance from the header's first cell.
                         for (int j = firstCol; j < cellCount; ++j)
@@ -2183,7 +2183,7 @@ namespace ExcelCom
                                 // whose cells are all empty do not reach the JSON.
                                 if (row.GetCell(j).ToString() != "")
                                 {
-                                    flag_Row = false;
+                                    isEmptyRow = false;
                                 }
                                 switch (row.GetCell(j).CellType)
                                 {
@@ -2220,7 +2220,7 @@ namespace ExcelCom
 
                             }
                         }
-                        if (!flag_Row)
+                        if (!isEmptyRow)
                         {
                             data.Rows.Add(dataRow);
                         }
@@ -2450,25 +2450,25 @@ namespace ExcelCom
                 sheet.AddMergedRegion(cra);
 
                 bool isFirstDataRow = true;
-                XSSFCellStyle redStyleHead = (XSSFCellStyle)workbook.CreateCellStyle();
-                redStyleHead.FillForegroundColor = 22;
-                redStyleHead.VerticalAlignment = VerticalAlignment.Center;
-                redStyleHead.Alignment = HorizontalAlignment.Left;
-                redStyleHead.FillPattern = FillPattern.SolidForeground;
-                redStyleHead.BorderBottom = BorderStyle.Thin;
-                redStyleHead.BorderLeft = BorderStyle.Thin;
-                redStyleHead.BorderTop = BorderStyle.Thin;
-                redStyleHead.BorderRight = BorderStyle.Thin;
-                redStyleHead.SetFont(cellFont2);
+                XSSFCellStyle tableStyleHead = (XSSFCellStyle)workbook.CreateCellStyle();
+                tableStyleHead.FillForegroundColor = 22;
+                tableStyleHead.VerticalAlignment = VerticalAlignment.Center;
+                tableStyleHead.Alignment = HorizontalAlignment.Left;
+                tableStyleHead.FillPattern = FillPattern.SolidForeground;
+                tableStyleHead.BorderBottom = BorderStyle.Thin;
+                tableStyleHead.BorderLeft = BorderStyle.Thin;
+                tableStyleHead.BorderTop = BorderStyle.Thin;
+                tableStyleHead.BorderRight = BorderStyle.Thin;
+                tableStyleHead.SetFont(cellFont2);
 
-                XSSFCellStyle redStyle = (XSSFCellStyle)workbook.CreateCellStyle();
-                redStyle.Alignment = HorizontalAlignment.Left;
-                redStyle.VerticalAlignment = VerticalAlignment.Center;
-                redStyle.BorderBottom = BorderStyle.Thin;
-                redStyle.BorderLeft = BorderStyle.Thin;
-                redStyle.BorderTop = BorderStyle.Thin;
-                redStyle.BorderRight = BorderStyle.Thin;
-                redStyle.SetFont(cellFont2);
+                XSSFCellStyle tableStyle = (XSSFCellStyle)workbook.CreateCellStyle();
+                tableStyle.Alignment = HorizontalAlignment.Left;
+                tableStyle.VerticalAlignment = VerticalAlignment.Center;
+                tableStyle.BorderBottom = BorderStyle.Thin;
+                tableStyle.BorderLeft = BorderStyle.Thin;
+                tableStyle.BorderTop = BorderStyle.Thin;
+                tableStyle.BorderRight = BorderStyle.Thin;
+                tableStyle.SetFont(cellFont2);
 
                 // The first string of every inner list is dropped, and the rest shift left one
                 // column. For example, ["id","A","B"] writes A to column 0 and B to column 1.
@@ -2489,11 +2489,11 @@ namespace ExcelCom
                             // style. Later rows get the plain bordered style.
                             if (isFirstDataRow)
                             {
-                                cell.CellStyle = redStyleHead;
+                                cell.CellStyle = tableStyleHead;
                             }
                             else
                             {
-                                cell.CellStyle = redStyle;
+                                cell.CellStyle = tableStyle;
                             }
                             
                         }
@@ -2706,11 +2706,11 @@ namespace ExcelCom
                             continue;
                         }
                         byte[] bytes = Convert.FromBase64String(content);
-                        string strInvoice = System.Text.Encoding.GetEncoding("gb2312").GetString(bytes);
+                        string strTableRow = System.Text.Encoding.GetEncoding("gb2312").GetString(bytes);
 
                         // The first string of each list is dropped, and the remaining values fill
                         // columns from 0. The first non-blank line becomes the table header style.
-                        List<String> tablerow = (List<String>)JsonConvert.DeserializeObject(strInvoice, typeof(List<String>));
+                        List<String> tablerow = (List<String>)JsonConvert.DeserializeObject(strTableRow, typeof(List<String>));
 
                         int colNo = 0;
                         curRowNo++;
