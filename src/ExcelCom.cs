@@ -2304,7 +2304,7 @@ namespace ExcelCom
                 cellStyleTitle2.SetFont(cellFont2);
 
                 ///设置列头
-                int curHeigh = 394;
+                short curHeight = 394;
                 int curRowNo = 1;
                 SXSSFRow row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 SXSSFCell cell = (SXSSFCell)row.CreateCell(0);
@@ -2320,7 +2320,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow1));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2329,7 +2329,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow2));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2338,7 +2338,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow3));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2348,7 +2348,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow4));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2358,7 +2358,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow5));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2367,7 +2367,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow6));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2376,14 +2376,14 @@ namespace ExcelCom
                 // An empty spacer row that gets height but no content.
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
 
 
                 curRowNo++;
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString("★ 发票领用存情况 ★"));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2408,11 +2408,11 @@ namespace ExcelCom
                         curRowNo++;
 
                         row = (SXSSFRow)sheet.CreateRow(curRowNo);
-                        row.Height = (short)curHeigh;
+                        row.Height = curHeight;
 
                         curRowNo++;
                         row2 = (SXSSFRow)sheet.CreateRow(curRowNo);
-                        row2.Height = (short)curHeigh;
+                        row2.Height = curHeight;
                     }
 
                     cell = (SXSSFCell)row.CreateCell(x);
@@ -2429,13 +2429,13 @@ namespace ExcelCom
                 curRowNo++;
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
 
                 curRowNo++;
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString("★ 销项情况 ★"));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2444,7 +2444,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString("金额单位：元"));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle2;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 4);
                 sheet.AddMergedRegion(cra);
@@ -2478,7 +2478,7 @@ namespace ExcelCom
                     int colNo = 0;
                     curRowNo++;
                     row = (SXSSFRow)sheet.CreateRow(curRowNo);
-                    row.Height = (short)curHeigh;
+                    row.Height = curHeight;
                     foreach (String str in tablerow)
                     {
                         if (colNo > 0)
@@ -2604,7 +2604,7 @@ namespace ExcelCom
                 cellStyleTitle5.SetFont(CellFont2);
 
                 ///设置列头
-                int curHeigh = 394;
+                short curHeight = 394;
                 int curRowNo = 1;           //行号标记
                 SXSSFRow row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 SXSSFCell cell = (SXSSFCell)row.CreateCell(0);
@@ -2619,7 +2619,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow1));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2628,7 +2628,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow2));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2637,7 +2637,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow3));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2646,7 +2646,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow4));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2655,7 +2655,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow5));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2664,20 +2664,20 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString(strRow6));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
 
                 curRowNo++;                                     //换行
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
 
                 curRowNo++;   
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString("★ 销项情况 ★"));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2686,7 +2686,7 @@ namespace ExcelCom
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.SetCellValue(new XSSFRichTextString("金额单位：元"));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
@@ -2715,7 +2715,7 @@ namespace ExcelCom
                         int colNo = 0;
                         curRowNo++;
                         row = (SXSSFRow)sheet.CreateRow(curRowNo);
-                        row.Height = (short)curHeigh;
+                        row.Height = curHeight;
                         foreach (String str in tablerow)
                         {
                             if (colNo > 0)
@@ -2756,7 +2756,7 @@ namespace ExcelCom
                 // Signature labels are separated by runs of spaces and merged across the full
                 // eight-column width.
                 cell.SetCellValue(new XSSFRichTextString("填表人：        抽样员：        录入员：        复核员：        审核员：        "));
-                row.Height = (short)curHeigh;
+                row.Height = curHeight;
                 cell.CellStyle = cellStyleTitle5;
                 cra = new CellRangeAddress(curRowNo, curRowNo, 0, 7);
                 sheet.AddMergedRegion(cra);
