@@ -87,9 +87,9 @@ namespace ExcelCom
                 cellStyleTitle2.IsLocked = true;
 
                 XSSFCellStyle cellStyleTitle = (XSSFCellStyle)workbook.CreateCellStyle();
-                // Indexed colour 22 gives the header row its fill. The colour only shows because
+                // The 25% grey fill (indexed colour 22) marks the header row. It only shows because
                 // FillPattern below is SolidForeground.
-                cellStyleTitle.FillForegroundColor = 22;
+                cellStyleTitle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 cellStyleTitle.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
@@ -445,7 +445,7 @@ namespace ExcelCom
                 cellStyleTitle2.IsLocked = true;
 
                 XSSFCellStyle cellStyleTitle = (XSSFCellStyle)workbook.CreateCellStyle();
-                cellStyleTitle.FillForegroundColor = 22;
+                cellStyleTitle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 cellStyleTitle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
@@ -806,7 +806,7 @@ namespace ExcelCom
                 cellStyleTitle2.IsLocked = true;
 
                 XSSFCellStyle cellStyleTitle = (XSSFCellStyle)workbook.CreateCellStyle();
-                cellStyleTitle.FillForegroundColor = 22;
+                cellStyleTitle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 cellStyleTitle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
@@ -1255,7 +1255,7 @@ namespace ExcelCom
                 cellStyleTitle2.IsLocked = true;
 
                 XSSFCellStyle cellStyleTitle = (XSSFCellStyle)workbook.CreateCellStyle();
-                cellStyleTitle.FillForegroundColor = 22;
+                cellStyleTitle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 cellStyleTitle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
@@ -1668,7 +1668,7 @@ namespace ExcelCom
                 cellStyleTitle2.IsLocked = true;
 
                 XSSFCellStyle cellStyleTitle = (XSSFCellStyle)workbook.CreateCellStyle();
-                cellStyleTitle.FillForegroundColor = 22;
+                cellStyleTitle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 cellStyleTitle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
@@ -1729,7 +1729,7 @@ namespace ExcelCom
                 if (strFlag.Contains("s"))
                 {
                     //从第5行起新建发票类别内容：发票类别：专用发票
-                    row = (SXSSFRow)sheet.CreateRow(4);
+                    row = (SXSSFRow)sheet.CreateRow(curRowNo);
                     cell = (SXSSFCell)row.CreateCell(0);
                     cell.SetCellValue(new XSSFRichTextString("发票类别：专用发票"));
                     row.Height = 500;
@@ -2292,7 +2292,7 @@ namespace ExcelCom
                 cellStyleTitle1.IsLocked = true;
    
                 XSSFCellStyle cellStyleTitle = (XSSFCellStyle)workbook.CreateCellStyle();
-                cellStyleTitle.FillForegroundColor = 22;
+                cellStyleTitle.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 cellStyleTitle.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
@@ -2451,7 +2451,7 @@ namespace ExcelCom
 
                 bool isFirstDataRow = true;
                 XSSFCellStyle tableStyleHead = (XSSFCellStyle)workbook.CreateCellStyle();
-                tableStyleHead.FillForegroundColor = 22;
+                tableStyleHead.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 tableStyleHead.VerticalAlignment = VerticalAlignment.Center;
                 tableStyleHead.Alignment = HorizontalAlignment.Left;
                 tableStyleHead.FillPattern = FillPattern.SolidForeground;
@@ -2579,7 +2579,7 @@ namespace ExcelCom
 
                 //创建标题样式3
                 XSSFCellStyle cellStyleTitle3 = (XSSFCellStyle)workbook.CreateCellStyle();
-                cellStyleTitle3.FillForegroundColor = 22;
+                cellStyleTitle3.FillForegroundColor = IndexedColors.Grey25Percent.Index;
                 cellStyleTitle3.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Left;
                 cellStyleTitle3.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
                 cellStyleTitle3.FillPattern = NPOI.SS.UserModel.FillPattern.SolidForeground;
