@@ -1165,10 +1165,6 @@ namespace ExcelCom
                 // Leaves one empty row between the data and the summary line.
                 curRowNo++;
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
-                // This cell is created again on the next line. The second CreateCell on the same
-                // column replaces it.
-                cell = (SXSSFCell)row.CreateCell(0);
-
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.CellStyle = cellStyleOther;
                 // Example summary: 3 invoices, 1200.5 and 156.07 give count 3, amount 1200.50 and
@@ -1580,8 +1576,6 @@ namespace ExcelCom
 
                 curRowNo++;
                 row = (SXSSFRow)sheet.CreateRow(curRowNo);
-                cell = (SXSSFCell)row.CreateCell(0);
-
                 cell = (SXSSFCell)row.CreateCell(0);
                 cell.CellStyle = cellStyleOther;
                 cell.SetCellValue(new XSSFRichTextString(string.Format(totalText, iFpCount, totalAmount.ToString("F2"), totalTax.ToString("F2"))));
@@ -2213,7 +2207,7 @@ namespace ExcelCom
                                         dataRow[j - firstCol] = row.GetCell(j).BooleanCellValue.ToString();
                                         break;
                                     default:
-                                        dataRow[j - firstCol] = row.GetCell(j).StringCellValue.ToString();
+                                        dataRow[j - firstCol] = row.GetCell(j).StringCellValue;
                                         break;
 
                                 }
@@ -2791,7 +2785,7 @@ namespace ExcelCom
             decimal num = 0.0m;
             if (strData.Contains("E") | strData.Contains("e"))
             {
-                num = Convert.ToDecimal(System.Decimal.Parse(strData.ToString(), System.Globalization.NumberStyles.Float));
+                num = System.Decimal.Parse(strData, System.Globalization.NumberStyles.Float);
             }
             else
             {
